@@ -322,13 +322,13 @@ public class PlayerCar_Script : MonoBehaviour
 				else
 					wheelAngle -= tempAngle - wheelTempAngle;
 			}
-			SetWheelRotation( wheelAngle);
 			
 			//keep the angle value between the minimum and maximum wheel angles so it doesn't carry on increasing
 			if (wheelAngle > maximumAngle)
 				wheelAngle = maximumAngle;
 			else if (wheelAngle < -maximumAngle)
 				wheelAngle = -maximumAngle;
+			SetWheelRotation( wheelAngle);
 			
 			// This stores the angle so the next frame adds only the change since this one.
 			wheelTempAngle = tempAngle;
@@ -349,8 +349,8 @@ public class PlayerCar_Script : MonoBehaviour
 				else
 					wheelAngle += autoSpeed;
 				
-				SetWheelRotation(wheelAngle);
 			}
+			SetWheelRotation(wheelAngle);
 		}
 	}
 	

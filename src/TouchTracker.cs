@@ -70,7 +70,7 @@ public class TouchTracker
 					this.steering=true;
 					// The finger's starting angle from straight up around the wheel center, in
 					// degrees from 0 to 180.
-					PlayerCar_Script.wheelTempAngle= Vector2.Angle(Vector2.up, finger-PlayerCar_Script.wheelCenter);
+					PlayerCar_Script.wheelTempAngle= Vector2.Angle(Vector2.up, touch.position-PlayerCar_Script.wheelCenter);
 					
 					
 				}
@@ -133,7 +133,7 @@ public class TouchTracker
 		if(velocity.x >200 && (Mathf.Abs(velocity.y) < 200) ){
 			Debug.Log("swipe right");
 		}
-		if(velocity.x <200 && (Mathf.Abs(velocity.y) < 200) ){
+		if(velocity.x <-200 && (Mathf.Abs(velocity.y) < 200) ){
 			Debug.Log("swipe left");
 		}
 		

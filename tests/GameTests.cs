@@ -75,6 +75,108 @@ public class GameTests
 	}
 
 	[Fact]
+	public void PedalsAndGearDriveAndBrakeAndEachFingerReleasesOnlyItsOwnControls ()
+	{
+		EnterLevel1();
+		string shown = Play("touch 1 1150 620", "frames 1", "show");
+		Assert.Equal(600f / 4.31f, Front.motorTorque);
+		Assert.Equal(600f / 4.31f, player.car.FrontRightWheel.motorTorque);
+		Assert.Contains("texture Game Play/race_h", shown);
+		shown = Play("touch 2 1000 350", "release 2", "frames 5", "show");
+		Assert.Contains("texture Game Play/Gear_R_n", shown);
+		Assert.Equal(600f / 4.31f, Front.motorTorque);
+		Play("release 1", "frames 2", "touch 1 1150 620", "frames 1");
+		Assert.Equal(-600f / 4.31f, Front.motorTorque);
+		shown = Play("touch 3 950 650", "frames 1", "show");
+		Assert.Equal(1000, Front.brakeTorque);
+		Assert.Contains("texture Game Play/break_h", shown);
+		shown = Play("release 3", "frames 1", "show");
+		Assert.Equal(0, Front.brakeTorque);
+		Assert.Contains("texture Game Play/race_h", shown);
+		Assert.Equal(-600f / 4.31f, Front.motorTorque);
+		shown = Play("release 1", "frames 2", "show");
+		Assert.Equal(0, Front.motorTorque);
+		Assert.Contains("texture Game Play/race_n", shown);
+		Assert.Contains("texture Game Play/Gear_R_n", shown);
+	}
+
+	[Fact]
+	public void SteeringWheelTurnsWithTheFingerAndReturnsToCentre ()
+	{
+		EnterLevel1();
+		Play("touch 1 60 594", "frames 3");
+		Assert.Equal(0, player.car.wheelAngle);
+		Play("touch 1 157 500");
+		Assert.Equal(90, player.car.wheelAngle, 0.5);
+		string shown = Play("frames 1", "show");
+		Assert.Equal(6 * player.car.wheelAngle / 50, Front.steerAngle, 3);
+		Assert.Contains("texture Game Play/steering 38 475 238 238 rotated 89.878", shown);
+		float held = player.car.wheelAngle;
+		Play("release 1");
+		Assert.Equal(held - 4, player.car.wheelAngle, 3);
+		Play("frames 30");
+		Assert.Equal(0, player.car.wheelAngle);
+		Assert.Equal(0, Front.steerAngle);
+	}
+
+	[Fact]
+	public void SteeringWheelIsClampedAtMaximumAngle ()
+	{
+		EnterLevel1();
+		Play("touch 1 60 594", "touch 1 157 500", "touch 1 250 594", "touch 1 158 690", "touch 1 60 594", "touch 1 157 500");
+		Assert.Equal(360, player.car.wheelAngle);
+		Play("frames 1");
+		Assert.Equal(6 * 360 / 50f, Front.steerAngle, 3);
+	}
+
+	[Fact]
+	public void GearsShiftUpAndDownWithEngineRpmAndPitchIsCapped ()
+	{
+		EnterLevel1();
+		Play("rpm 400", "frames 1");
+		Assert.Equal(0, player.car.CurrentGear);
+		Assert.Equal(1 + 400 * 4.31 / 3000, player.car.audio.pitch, 3);
+		Play("rpm 1500", "frames 1");
+		Assert.Equal(2, player.car.CurrentGear);
+		Assert.Equal(2, player.car.audio.pitch);
+		Play("rpm 0", "frames 1");
+		Assert.Equal(2, player.car.CurrentGear);
+		Play("rpm 300", "frames 1");
+		Assert.Equal(0, player.car.CurrentGear);
+	}
+
+	[Fact]
+	public void VisibleWheelsStandOnTheGroundTurnSpinAndLeaveSkidMarks ()
+	{
+		EnterLevel1();
+		Play("touch 1 60 594", "touch 1 157 500", "rpm 100", "frames 2");
+		WheelAlignment_Script wheel = player.wheels[0];
+		Assert.Equal(-0.8f, wheel.transform.position.x, 3);
+		Assert.Equal(0.4f, wheel.transform.position.y, 3);
+		Vector3 turned = wheel.transform.rotation.eulerAngles;
+		Assert.Equal(Front.steerAngle, turned.y, 2);
+		Assert.Equal(12, turned.x, 2);
+		Front.transform.position = new Vector3(-0.8f, 3, 1.2f);
+		string output = Play("frames 1", "slip 3", "frames 1");
+		Assert.Equal(2.8f, wheel.transform.position.y, 3);
+		Assert.Equal(1, Count(output, "Instantiate SkidMark (Clone) at (0.8, 0.0, 1.2)"));
+		Assert.Equal(1, Count(output, "Instantiate SkidMark (Clone)"));
+		Assert.DoesNotContain("Instantiate", Play("slip 0", "frames 1"));
+	}
+
+	[Fact]
+	public void SwipesAreToldByDirectionAndATapIsNoSwipe ()
+	{
+		EnterLevel1();
+		string output = Play("touch 1 400 300", "touch 1 600 300", "release 1");
+		Assert.Contains("swipe right", output);
+		output = Play("touch 2 600 300", "touch 2 400 300", "release 2");
+		Assert.Contains("swipe left", output);
+		Assert.DoesNotContain("swipe right", output);
+		Assert.DoesNotContain("swipe", Play("touch 3 400 300", "frames 2", "release 3"));
+	}
+
+	[Fact]
 	public void PlayerRefusesWhatItCannotDo ()
 	{
 		string output = Play("fly", "key Space", "click 10", "rpm 5", "release 4");

@@ -177,6 +177,89 @@ public class GameTests
 	}
 
 	[Fact]
+	public void RunningOutOfTimeShowsGameOverOnceAndRetryRestartsTheLevel ()
+	{
+		EnterLevel1();
+		Assert.Contains("label 00:14 ", Play("frames 1", "show"));
+		string output = Play("frames 800", "show");
+		Assert.Contains("label 00:00 ", output);
+		Assert.Contains("texture Game Play/GameOver", output);
+		Assert.Contains("button Game Play/retry_n 320 396 256 144", output);
+		Assert.Contains("button Game Play/home_n 704 396 256 144", output);
+		Assert.Equal(1, Count(output, "AdsManager.ShowHeyzapInterstitial"));
+		Assert.Equal(0, Time.timeScale);
+		float stopped = Time.timeSinceLevelLoad;
+		Play("frames 10");
+		Assert.Equal(stopped, Time.timeSinceLevelLoad);
+		output = Play("click 400 450", "frames 1", "show");
+		Assert.Contains("load scene 1 Level1", output);
+		Assert.Contains("label 00:14 ", output);
+		Assert.Contains("label Chance 3 ", output);
+		Play("frames 800", "click 800 450");
+		Assert.Equal(0, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void HitsCostAChanceAtMostEveryThreeSecondsUntilGameOver ()
+	{
+		EnterLevel1();
+		Play("frames 100", "collide pillar");
+		Assert.Equal(3, player.car.totalchance);
+		Play("frames 60", "collide pillar", "collide innerwall");
+		Assert.Equal(2, player.car.totalchance);
+		Play("frames 100", "collide OuterBoundry", "collide wall");
+		Assert.Equal(2, player.car.totalchance);
+		Play("frames 60", "collide wall", "collide OuterBoundry");
+		Assert.Equal(1, player.car.totalchance);
+		Assert.DoesNotContain("GameOver", Play("frames 1", "show"));
+		string output = Play("frames 160", "collide pillar", "frames 1", "show");
+		Assert.Contains("label Chance 0 ", output);
+		Assert.Contains("texture Game Play/GameOver", output);
+	}
+
+	[Fact]
+	public void WinningUnlocksTheNextLevelOnlyFromTheHighestUnlocked ()
+	{
+		EnterLevel1();
+		string output = Play("frames 1", "collide wincollider", "frames 5", "show");
+		Assert.Contains("texture Game Play/LevelComplete", output);
+		Assert.Contains("button Game Play/next_n 192 396 256 144", output);
+		Assert.Contains("button Game Play/retry_n 512 396 256 144", output);
+		Assert.Contains("button Game Play/home_n 832 396 256 144", output);
+		Assert.Equal(1, Count(output, "AdsManager.ShowHeyzapInterstitial"));
+		Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevels"));
+		Play("click 300 450");
+		Assert.Equal(2, Application.loadedLevel);
+		Play("key Escape", "click 900 450");
+		EnterLevel1();
+		Play("frames 1", "collide wincollider", "frames 5");
+		Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevels"));
+		output = Play("click 900 450", "click 1000 600", "frames 1", "show");
+		Assert.Contains("label Level 2 ", output);
+	}
+
+	[Fact]
+	public void PauseFreezesTheCountdownAndItsMenuResumesRestartsOrLeaves ()
+	{
+		EnterLevel1();
+		string output = Play("frames 10", "key Escape", "frames 100", "show");
+		float paused = Time.timeSinceLevelLoad;
+		Assert.Contains("texture Game Play/GamePaused", output);
+		Assert.Contains("button Game Play/Resume_n 192 396 256 144", output);
+		Play("frames 100");
+		Assert.Equal(paused, Time.timeSinceLevelLoad);
+		Play("key Escape", "frames 10");
+		Assert.True(Time.timeSinceLevelLoad > paused);
+		Play("click 50 50", "frames 10");
+		paused = Time.timeSinceLevelLoad;
+		Play("click 300 450", "frames 10");
+		Assert.True(Time.timeSinceLevelLoad > paused);
+		Assert.Contains("load scene 1 Level1", Play("click 50 50", "click 600 450"));
+		Play("click 50 50", "click 900 450");
+		Assert.Equal(0, Application.loadedLevel);
+	}
+
+	[Fact]
 	public void PlayerRefusesWhatItCannotDo ()
 	{
 		string output = Play("fly", "key Space", "click 10", "rpm 5", "release 4");

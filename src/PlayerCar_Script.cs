@@ -511,7 +511,7 @@ public class PlayerCar_Script : MonoBehaviour
 					Hitcollider = true;
 					Time.timeScale =0;
 				}
-			else if (contact.otherCollider.name.Equals("wincollider"))
+			else if (!wincollider && contact.otherCollider.name.Equals("wincollider"))
 				{
 					wincollider = true;
 					Time.timeScale =0;

@@ -17,9 +17,9 @@ public class PlayerCar_Script : MonoBehaviour
 		int timeleft=1;
 		public string textTime;
 		public GUIText TimeGUI;
-		float timmer, Timmer=3;
+		float timmer, chanceLossInterval=3;
 		public int totalchance=3;
-	   float daltatime;
+	   float timeSinceChanceLost;
 		public GUIStyle TextStyle;
 		public static float VerticalAxis;
 		public float HorizontalAxis;	
@@ -218,7 +218,7 @@ public class PlayerCar_Script : MonoBehaviour
 
 	public void  Update ()
 	{
-		daltatime+=Time.deltaTime;
+		timeSinceChanceLost+=Time.deltaTime;
 		// Drag grows with speed. At 50 units/s, drag is 0.2.
 		rigidbody.drag = rigidbody.velocity.magnitude/250;
 		// GearRatio must be non-empty and CurrentGear must be a valid index, or this line and the
@@ -496,12 +496,12 @@ public class PlayerCar_Script : MonoBehaviour
 		foreach (ContactPoint contact in collision.contacts) {
 			if (contact.otherCollider.name.Equals("pillar") || contact.otherCollider.name.Equals("innerwall")||contact.otherCollider.name.Equals("OuterBoundry"))
 			{
-				// A chance is lost at most once every Timmer (3) seconds. daltatime counts scaled
-				// time since the last lost chance, so one crash with many contacts costs one
-				// chance.
-				if(totalchance > 0 && daltatime >= Timmer){
+				// A chance is lost at most once every chanceLossInterval (3) seconds.
+				// timeSinceChanceLost counts scaled time since the last lost chance, so one crash
+				// with many contacts costs one chance.
+				if(totalchance > 0 && timeSinceChanceLost >= chanceLossInterval){
 					totalchance--;
-					daltatime = 0f;
+					timeSinceChanceLost = 0f;
 				}
 		    }
 			// This is checked for every contact. Once chances or time run out, a win contact in

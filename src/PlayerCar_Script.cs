@@ -145,7 +145,6 @@ public class PlayerCar_Script : MonoBehaviour
 		VerticalAxis =0;
 		HorizontalAxis =0;
 		BrakeInverter = false;
-		GearInverter = true;
 		isSteering = false;
 		Racepadelpress=false;
 		wheelAngle=0;
@@ -238,10 +237,9 @@ public class PlayerCar_Script : MonoBehaviour
 		VerticalAxis =0;
 		if(BrakeInverter)
 		{
-			float BreakForce;
-			BreakForce = 1000;
-			FrontLeftWheel.brakeTorque = BreakForce;
-			FrontRightWheel.brakeTorque = BreakForce;
+			float BrakeForce = 1000;
+			FrontLeftWheel.brakeTorque = BrakeForce;
+			FrontRightWheel.brakeTorque = BrakeForce;
 		}
 		else
 		{
@@ -389,8 +387,8 @@ public class PlayerCar_Script : MonoBehaviour
 		// Time.timeSinceLevelLoad restarts with each scene load, so a reload resets the clock.
 		// With 75 seconds left the label reads 01:15.
 		timeleft = (int)(TotalTime - Time.timeSinceLevelLoad);
-        int minutes = timeleft/60; //Divide the guiTime by sixty to get the minutes.
-        int seconds = timeleft%60;//Use the euclidean division for the seconds.
+        int minutes = timeleft/60; //Divide the time left by sixty to get the minutes.
+        int seconds = timeleft%60;//The remainder is the seconds.
 
        textTime = string.Format("{0:00}:{1:00}", minutes, seconds);
 		GUI.Label(new Rect(Screen.width*0.88f ,Screen.height*0.137f,Screen.width*0.08f,Screen.height*0.1f),textTime,TextStyle);
@@ -573,7 +571,7 @@ public class PlayerCar_Script : MonoBehaviour
 	{
 		// With maximumAngle 360, HorizontalAxis reaches 7.2, and the 6x multiplier in Update gives
 		// a 43.2 degree steer angle.
-		HorizontalAxis =  wheelAngle /50;
+		HorizontalAxis =  WheelAngle /50;
 	}
 
 	public float GetAngle ()

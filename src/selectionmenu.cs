@@ -82,29 +82,29 @@ public class selectionmenu : MonoBehaviour
 	
 	public virtual void  Drawbutton (int level)
 	{
-		int temp = level;
+		int levelNumber = level;
 		// Layout is in fractions of the screen. Levels 1 to 4 form the top row, 5 and 6 the middle
 		// row, and 7 to 10 the bottom row.
 		int gap = (int)(w * 0.03f);
-		int xform = (int)(w * 0.15f);
-		int yform;
+		int x = (int)(w * 0.15f);
+		int y;
 		
 		if(level < 5) 
 		{
-			yform = (int)(h * 0.3f);
+			y = (int)(h * 0.3f);
 		}
 		else if(level < 7 && level >4) 
 		{
-			xform = (int)(w * 0.33f);
-			yform = (int)(h * 0.5f);
+			x = (int)(w * 0.33f);
+			y = (int)(h * 0.5f);
 			// The level number is turned into a column index within its row, starting at 1. For
 			// example, level 8 becomes column 2 of the bottom row.
 			level -= 4;
 		}
 		else
 		{
-			xform = (int)(w * 0.15f);
-			yform = (int)(h * 0.7f);
+			x = (int)(w * 0.15f);
+			y = (int)(h * 0.7f);
 			level -= 6;
 		}
 			
@@ -113,8 +113,8 @@ public class selectionmenu : MonoBehaviour
 		
 		// For example, on an 800-wide screen the gap is 24 and the width is 120, so column 2
 		// starts at x = 120 + 144 = 264.
-		Levelrect = new Rect(xform + (level - 1) * (width + gap), yform, width, height);
-		if(temp <= LevelsUnlocked)
+		Levelrect = new Rect(x + (level - 1) * (width + gap), y, width, height);
+		if(levelNumber <= LevelsUnlocked)
 		{
 			if(GUI.Button(Levelrect, string.Empty, this.Levelstyle))
 			{
@@ -122,10 +122,10 @@ public class selectionmenu : MonoBehaviour
 				
 				// Level numbers are used directly as scene build indexes; scene 0 is the one the
 				// back button loads.
-				Application.LoadLevel(temp);
+				Application.LoadLevel(levelNumber);
 				showLoading();
 			}
-			GUI.Label(new Rect(Levelrect.x + Levelrect.width * 0.2f, Levelrect.y + Levelrect.height * 0.25f, Levelrect.width * 0.8f, Levelrect.height * 0.5f), "Level " + temp, this.TextStyle);
+			GUI.Label(new Rect(Levelrect.x + Levelrect.width * 0.2f, Levelrect.y + Levelrect.height * 0.25f, Levelrect.width * 0.8f, Levelrect.height * 0.5f), "Level " + levelNumber, this.TextStyle);
 		}
 		else
 		{
